@@ -1,0 +1,302 @@
+using UnityEngine;
+
+public class GlobalScript_33 : MonoBehaviour {
+	
+	private enum PlayIndexPart{
+		PLAY_INDEX_ENTER,
+		PLAY_INDEX_WAIT,
+		PLAY_INDEX_WALK,
+		PLAY_INDEX_ROAR,
+		PLAY_INDEX_EAT_MEAT
+	}
+	
+	private CheckMarkerScript checkMarkerScript;
+	
+	public  int PlayIndex;
+	public  bool PlayStart;
+	
+	private GameObject JoyObj;
+	private JoyStickScript JoyScript;
+	
+	private bool bShowContent;
+	
+	Object[] audioClips;
+	public int ContentID;
+	
+	public string audio_path;
+	
+	
+	private readonly string ANI_ENTER = "enter";
+	private readonly string ANI_WAIT = "wait";
+	private readonly string ANI_WALK = "walk";
+	private readonly string ANI_ROAR = "roar";
+	
+	AnimationState state;
+	
+	public bool initFlag = true;
+	bool bFoundMarker;
+	bool sound_onClick;
+	
+	
+	
+	void Start () 
+	{
+		ValueInit();
+	}
+	
+	void ValueInit()
+	{
+		JoyObj = GameObject.FindGameObjectWithTag("JoyStick");
+		JoyScript = JoyObj.GetComponent<JoyStickScript>();
+		
+		PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+		PlayStart = false;
+		
+		SetAnimationPlayMode();
+		GetAudioClips();
+		
+		state = animation[ ANI_WAIT ];
+	}
+	
+	void SetAnimationPlayMode()
+	{
+		transform.animation[ ANI_ENTER].wrapMode = WrapMode.Once;
+		transform.animation[ ANI_WAIT ].wrapMode  = WrapMode.Once;
+		transform.animation[ ANI_WALK ].wrapMode = WrapMode.Loop;
+		transform.animation[ ANI_ROAR ].wrapMode = WrapMode.Once;
+		transform.animation.Stop();
+	}
+	
+	void GetAudioClips()
+	{
+		audioClips = new UnityEngine.Object[5];
+		
+		audioClips = Resources.LoadAll(audio_path);
+		transform.audio.Stop();
+	}
+	
+	void Update () 
+	{
+		GameObject buttons = GameObject.FindGameObjectWithTag("GUI_base");
+		BasebuttonScript basebuttonScript = buttons.GetComponent<BasebuttonScript>();
+		checkMarkerScript = GameObject.FindGameObjectWithTag("TrackerCheck").GetComponent<CheckMarkerScript>();
+		
+		
+		// bStart is indexed by ContentID-1, so ContentID must be 1 or more and within the array;
+		// each content runs this first-time entrance only once.
+		if(checkMarkerScript.IsShowing()  && !checkMarkerScript.bStart[ContentID-1])
+		{
+			basebuttonScript.walk = true;
+			transform.animation.Play(ANI_ENTER);
+			// Setting PLAY_INDEX_ENTER with PlayStart still false makes the switch below call
+			// Play(ANI_ENTER) again and take ownership of the entrance.
+			PlayIndex=(int)PlayIndexPart.PLAY_INDEX_ENTER;
+			checkMarkerScript.bStart[ContentID-1] = true;
+		}
+		
+		if( checkMarkerScript.IsShowing() && checkMarkerScript.GetFoundContentID(ContentID) )
+		{
+			if(!sound_onClick)
+			{
+				transform.parent.audio.loop = true;
+				transform.parent.audio.Play();
+				sound_onClick = true;
+			}
+			
+			// Position and rotation reset only on the first frame this content is found after a
+			// different content was last shown, so switching markers back and forth re-centres the
+			// model.
+			if(!bFoundMarker && checkMarkerScript.preScriptNum != ContentID)
+			{
+				transform.localEulerAngles = new Vector3(0,0,0);
+				transform.localPosition = new Vector3(0,0,0);
+				bFoundMarker = true;
+				checkMarkerScript.preScriptNum = ContentID;
+			}
+			
+			CheckMenuState();
+			
+			switch (PlayIndex)
+			{
+ 			 case (int)PlayIndexPart.PLAY_INDEX_ENTER:
+			
+				if(!PlayStart)
+				{
+					PlayStart = true;
+					initFlag = false;
+					
+					state = animation[ ANI_WAIT ];
+					transform.animation.Play(ANI_ENTER);
+				}
+				// This check runs in the same frame Play was called; IsPlaying already reports
+				// true then, so the switch to wait happens only after the entrance clip ends.
+				if( PlayStart && !transform.animation.IsPlaying(ANI_ENTER) )
+				{
+					PlayStart = false;
+					PlayIndex=(int)PlayIndexPart.PLAY_INDEX_WAIT;
+				}
+				if(!transform.audio.isPlaying && transform.animation.IsPlaying(ANI_ENTER))
+				{
+					transform.audio.loop = false;
+					transform.audio.clip = ((AudioClip)audioClips[0]);
+					transform.audio.Play();
+				}
+				break;
+			
+			case (int)PlayIndexPart.PLAY_INDEX_WAIT:
+				if(!PlayStart)
+				{
+					PlayStart = true;
+					transform.audio.Stop();
+					transform.animation.CrossFadeQueued(ANI_WAIT,1,QueueMode.PlayNow);
+				}
+				// ANI_WAIT uses WrapMode.Once, so once every clip has stopped the wait clip is
+				// restarted here to keep the idle going.
+				if(!transform.animation.IsPlaying(ANI_ENTER)
+				   &&!transform.animation.IsPlaying(ANI_WAIT) 
+				   &&!transform.animation.IsPlaying(ANI_ROAR) 
+				   &&!transform.animation.IsPlaying(ANI_WALK) )
+				{
+					transform.animation.CrossFadeQueued(ANI_WAIT,1,QueueMode.PlayNow);
+				}
+				// audioClips indexes assume Resources.LoadAll returns at least four clips under
+				// audio_path; 0 is used for enter, 1 for wait and 3 for roar.
+				if( !transform.audio.isPlaying && transform.animation.IsPlaying(ANI_WAIT) )
+				{
+					transform.audio.loop = false;
+					transform.audio.clip = ((AudioClip)audioClips[1]);
+					transform.audio.Play();	
+				}
+				break;
+
+				
+			case (int)PlayIndexPart.PLAY_INDEX_ROAR:
+				// The roar state ends when its sound finishes, not its animation; PlayStart is
+				// checked first so the first frame after a click, with the audio stopped, falls to
+				// the else branch and starts the roar.
+				if(PlayStart && !transform.audio.isPlaying)
+				{
+					transform.audio.Stop();
+					PlayIndex=(int)PlayIndexPart.PLAY_INDEX_WAIT;
+					state = animation[ ANI_WAIT ];
+
+					transform.audio.loop = false;
+					transform.audio.clip = ((AudioClip)audioClips[1]);
+					transform.audio.Play();
+				}
+				else
+				{
+					if(!PlayStart)
+					{
+						animation.CrossFade(ANI_ROAR,1.0f);
+						animation.CrossFadeQueued(ANI_WAIT,1.0f,QueueMode.CompleteOthers);
+						PlayStart = true;
+					}
+					if( !transform.audio.isPlaying && transform.animation.IsPlaying(ANI_ROAR) )
+					{
+						transform.audio.loop = false;
+						transform.audio.clip = ((AudioClip)audioClips[3]);
+						transform.audio.Play();
+					}
+					// roar is cleared once the roar clip stops, so a later click resolves to walk
+					// and not to roar.
+					if(PlayStart && !transform.animation.IsPlaying(ANI_ROAR))
+					{
+						basebuttonScript.roar = false;
+					}
+					Debug.Log("StateCheck "+PlayStart+ " ********   ROAR   ********"  );
+				}
+				break;
+			default:
+				break;
+			}
+		}
+		else
+		{
+			// Losing the marker sends the state back to wait with PlayStart unchanged, and stops
+			// the character, its sound and the parent's background loop.
+			PlayIndex=(int)PlayIndexPart.PLAY_INDEX_WAIT;
+			bFoundMarker =false;
+			transform.animation.Stop();
+ 	 	 	transform.audio.Stop();
+			transform.parent.audio.Stop();
+			sound_onClick = false;
+		}
+	}
+	
+	void CheckMenuState()
+	{
+		GameObject buttons = GameObject.FindGameObjectWithTag("GUI_base");
+		BasebuttonScript basebuttonScript = buttons.GetComponent<BasebuttonScript>();
+		
+		GameObject event_1_2 = GameObject.FindGameObjectWithTag("GUI_event");
+		Help_ExitScript Help_ExitScript = event_1_2.GetComponent<Help_ExitScript>();
+		
+		int temPlayIndex;
+		temPlayIndex = PlayIndex;
+		
+		if(basebuttonScript.onclick)
+		{
+			if(basebuttonScript.walk)
+			{
+				if(basebuttonScript.eat_1)
+				{
+					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_EAT_MEAT;
+				}
+				else if(basebuttonScript.roar)
+				{
+					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_ROAR;
+				}
+				else
+				{	
+					PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WALK;
+				}
+			}
+			// PlayStart is cleared only on a real state change, so clicking the same state again
+			// does not restart its clip.
+			if(temPlayIndex != PlayIndex)
+			{
+				PlayStart = false;
+				transform.audio.Stop();
+			}
+			basebuttonScript.onclick = false;
+		}
+		else if(Help_ExitScript.replay_onclick)
+		{
+			transform.audio.Stop();
+			transform.animation.Stop();
+			transform.localEulerAngles = new Vector3(0,0,0);
+			transform.localPosition = new Vector3(0,0,0);
+			
+			transform.animation.Play(ANI_ENTER);
+			
+			transform.audio.loop = false;
+			transform.audio.clip = ((AudioClip)audioClips[0]);
+			transform.audio.Play();	
+			
+			// In the frame Play(ANI_ENTER) is called, IsPlaying is true, so this block does not
+			// fire here; PlayIndex stays as it was.
+			if(PlayStart &&  !transform.animation.IsPlaying(ANI_ENTER))
+			{
+				PlayStart = false;
+				PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+			}
+			
+			
+			
+			Debug.Log("StateCheck "+PlayStart+ " ********   Replay   ********"  );
+			
+			
+			basebuttonScript.onclick = false;
+			basebuttonScript.walk = true;
+			basebuttonScript.roar = false;
+			basebuttonScript.eat_1 = false;
+			basebuttonScript.walk_onClick = false;
+			Help_ExitScript.replay_onclick = false;
+			
+			JoyScript.defaultAngle = true;
+			checkMarkerScript.bShowContent = false;
+		
+		}
+	}
+}
