@@ -450,7 +450,7 @@ public class BasebuttonScript : MonoBehaviour
 			// Each content range draws one action button in RoarRect, with a style that depends on
 			// the range. All branches set roar on press. Ranges 1 to 30 also get the eat button
 			// through InitValue.
-			if (this.scriptNum == 31 || this.scriptNum == 32 || this.scriptNum == 33 || this.scriptNum == 34 || this.scriptNum == 35 || this.scriptNum == 36 || this.scriptNum == 37 || this.scriptNum == 38 || this.scriptNum == 39 || this.scriptNum == 40 || this.scriptNum == 41) {
+			if (this.scriptNum == 31 || this.scriptNum == 32 || this.scriptNum == 33 || this.scriptNum == 34 || this.scriptNum == 35 || this.scriptNum == 36 || this.scriptNum == 37 || this.scriptNum == 38 || this.scriptNum == 39 || this.scriptNum == 40) {
 				if (!this.walk_onClick) {
 					this.walk = true;
 					this.walk_onClick = true;

@@ -18,9 +18,10 @@ public class ResetPositionLight : MonoBehaviour {
 	
 	/// <summary>
 	/// This is true while the marker is tracked. When markerfindFlag differs from it, the glide
-	/// restarts toward the other pose.
+	/// restarts toward the other pose. It starts true, so the first frame with no card samples
+	/// the screen pose.
 	/// </summary>
-	private bool initValue = false;
+	private bool initValue = true;
 
     int count = 0;
     int SPEED = 20;

@@ -1,0 +1,1 @@
+public class GlobalScript_11 : GlobalScript_1 { }

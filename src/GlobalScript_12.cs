@@ -1,0 +1,1 @@
+public class GlobalScript_12 : GlobalScript_1 { }

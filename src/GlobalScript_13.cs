@@ -1,0 +1,1 @@
+public class GlobalScript_13 : GlobalScript_1 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_14 : GlobalScript_1 { }

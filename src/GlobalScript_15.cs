@@ -1,0 +1,1 @@
+public class GlobalScript_15 : GlobalScript_1 { }

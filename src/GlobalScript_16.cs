@@ -1,0 +1,1 @@
+public class GlobalScript_16 : GlobalScript_1 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_2 : GlobalScript_1 { }

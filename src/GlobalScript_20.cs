@@ -1,0 +1,1 @@
+public class GlobalScript_20 : GlobalScript_1 { }

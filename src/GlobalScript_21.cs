@@ -1,0 +1,1 @@
+public class GlobalScript_21 : GlobalScript_22 { }

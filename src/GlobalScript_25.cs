@@ -1,0 +1,1 @@
+public class GlobalScript_25 : GlobalScript_22 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_26 : GlobalScript_22 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_27 : GlobalScript_22 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_28 : GlobalScript_22 { }

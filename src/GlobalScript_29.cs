@@ -1,0 +1,1 @@
+public class GlobalScript_29 : GlobalScript_22 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_3 : GlobalScript_1 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_39 : GlobalScript_31 { }

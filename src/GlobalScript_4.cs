@@ -1,0 +1,1 @@
+public class GlobalScript_4 : GlobalScript_1 { }

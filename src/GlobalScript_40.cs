@@ -1,0 +1,1 @@
+public class GlobalScript_40 : GlobalScript_31 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_44 : GlobalScript_41 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_45 : GlobalScript_41 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_46 : GlobalScript_41 { }

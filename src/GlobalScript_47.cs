@@ -1,0 +1,1 @@
+public class GlobalScript_47 : GlobalScript_41 { }

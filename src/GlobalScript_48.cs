@@ -1,0 +1,1 @@
+public class GlobalScript_48 : GlobalScript_41 { }

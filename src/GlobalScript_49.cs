@@ -1,0 +1,1 @@
+public class GlobalScript_49 : GlobalScript_41 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_5 : GlobalScript_1 { }

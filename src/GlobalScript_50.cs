@@ -1,0 +1,1 @@
+public class GlobalScript_50 : GlobalScript_41 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_6 : GlobalScript_1 { }

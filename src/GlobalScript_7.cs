@@ -1,0 +1,1 @@
+public class GlobalScript_7 : GlobalScript_1 { }

@@ -1,0 +1,1 @@
+public class GlobalScript_8 : GlobalScript_1 { }

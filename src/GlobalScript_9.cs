@@ -1,0 +1,1 @@
+public class GlobalScript_9 : GlobalScript_1 { }
