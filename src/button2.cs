@@ -64,8 +64,8 @@ public class button2 : MonoBehaviour {
 		float barW = Screen.width*0.55f;
 		float barH = Screen.height*0.07f;
 		
-		// loadbar and loadbarbg are never loaded in this class, so both styles get null
-		// backgrounds.
+		loadbar = Resources.Load("Images/GUI/bar") as Texture2D;
+		loadbarbg = Resources.Load("Images/GUI/bar_bg") as Texture2D;
 		barStyle = new GUIStyle();
 		barStyle.alignment = TextAnchor.MiddleCenter;
 		barStyle.normal.background = loadbar;
