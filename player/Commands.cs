@@ -113,6 +113,7 @@ public static class Commands
 		Engine.Print($"  {name}: {(go.activeInHierarchy ? "active" : "inactive")} position {t.position} rotation {t.eulerAngles} scale {t.localScale}");
 		var renderers = go.GetComponentsInChildren<Renderer>(true);
 		if (renderers.Length > 0) Engine.Print("  renderers " + string.Join(" ", renderers.Select(r => r.enabled ? "on" : "off")));
+		if (go.GetComponent<UnityEngine.UI.Image>() is UnityEngine.UI.Image image) Engine.Print("  sprite " + (image.sprite?.texture.path ?? "-"));
 		var anim = go.animation;
 		if (anim != null) Engine.Print("  animation " + (anim.isPlaying ? string.Join(" ", anim.Playing()) : "-"));
 		var audio = go.audio;

@@ -45,6 +45,7 @@ public class Language_Button : MonoBehaviour {
 		img_Lang = obj_LangPanel.GetComponent<Image>();
 
 		previousLang = PlayerPrefs.GetString("Language", "English");
+		SetLanguageSprite(previousLang);
 		SetLangButton(previousLang);
 		
 		this.transform.audio.loop = false;
@@ -170,6 +171,7 @@ public class Language_Button : MonoBehaviour {
 		if(previousLang != selectedLang)
 		{
 			previousLang = selectedLang;
+			SetLanguageSprite(selectedLang);
 		}
 		
 		
