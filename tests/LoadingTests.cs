@@ -18,7 +18,7 @@ public class LoadingTests
 		output = p.Run("frames 1", "screen");
 		Assert.Contains("label (259, 409, 295, 21) Images/GUI/bar", output);
 		Assert.DoesNotContain("scene " + next, output);
-		Assert.Contains("scene " + next + " is not built yet", p.Run("frames 2"));
+		Assert.Contains("scene " + next + "\n", p.Run("frames 2"));
 	}
 
 	[Theory]

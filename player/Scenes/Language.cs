@@ -10,7 +10,7 @@ public static partial class Scenes
 		var panel = new GameObject("LangPanel");
 		panel.AddComponent<Image>();
 		var languages = new GameObject("LanguageButton");
-		languages.AddComponent<AudioSource>().clip = (AudioClip)Resources.Load("Sounds/click");
+		languages.AddComponent<AudioSource>().clip = Sound("Sound/click");
 		var script = languages.AddComponent<Language_Button>();
 		script.obj_LangPanel = panel;
 		var names = new[] { "English", "Spanish", "Chinese", "Korean", "French", "German", "Arabic", "Italian", "Japanese", "Portuguese", "Russian", "Swedish" };
@@ -23,7 +23,7 @@ public static partial class Scenes
 			button.onClick.AddListener(() => script.Language_Onclick(language));
 		}
 		var home = new GameObject("Home");
-		home.AddComponent<AudioSource>().clip = (AudioClip)Resources.Load("Sounds/click");
+		home.AddComponent<AudioSource>().clip = Sound("Sound/click");
 		var homeButton = home.AddComponent<Button>();
 		homeButton.screenRect = new Rect(20, 20, 80, 80);
 		homeButton.onClick.AddListener(home.AddComponent<Home_Button>().Home_Onclick);

@@ -15,7 +15,7 @@ public static partial class Scenes
 		var menu = new GameObject("MenuButton");
 		var animation = menu.AddComponent<Animation>();
 		foreach (var clip in new[] { "start", "language", "help" }) animation.AddClip(clip);
-		menu.AddComponent<AudioSource>().clip = (AudioClip)Resources.Load("Sounds/click");
+		menu.AddComponent<AudioSource>().clip = Sound("Sound/click");
 		menu.AddComponent<Menu_Button>();
 	}
 }

@@ -6,4 +6,7 @@ public static partial class Scenes
 {
 	/// A texture the scene's inspector would hand to a script, from src/Resources.
 	internal static Texture2D Texture(string path) => (Texture2D)Resources.Load(path, typeof(Texture2D));
+
+	/// A sound the scene's inspector would hand to an AudioSource, from src/Resources.
+	internal static AudioClip Sound(string path) => (AudioClip)Resources.Load(path, typeof(AudioClip));
 }

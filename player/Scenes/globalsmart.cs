@@ -8,8 +8,6 @@ using Vuforia;
 
 public static partial class Scenes
 {
-	static AudioClip Sound(string path) => (AudioClip)Resources.Load(path, typeof(AudioClip));
-
 	public static void globalsmart()
 	{
 		new GameObject("TrackerCheck") { tag = "TrackerCheck" }.AddComponent<CheckMarkerScript>();

@@ -49,7 +49,6 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
-			c.name = name;
 			// The engine's serializer gives public arrays and strings empty values, not null.
 			foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
