@@ -96,6 +96,7 @@ public class GlobalScript_1_40 : MonoBehaviour {
 					audio.loop = true;
 					// Needs at least two assets loaded from audio_path.
 					audio.clip = (AudioClip)audioClips[1];
+					audio.Play();
 				}
 				
 				break;
