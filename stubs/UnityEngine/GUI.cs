@@ -21,7 +21,11 @@ namespace UnityEngine
 		internal static UI.Selectable selected;
 
 		static void Record(string kind, Rect rect, string text, GUIStyle style) =>
-			Drawn.Add(new Drawing { kind = kind, rect = rect, text = text, texture = style?.normal.background?.path });
+			Drawn.Add(new Drawing { kind = kind, rect = rect, text = text, texture = Name(style?.normal.background) });
+
+		/// A texture made at run time (a photo) has no resource path: its size stands for it. A destroyed
+		/// texture draws nothing, as in the engine.
+		static string Name(Texture2D t) => t ? t.path ?? $"texture {t.width}x{t.height}" : null;
 
 		public static void Label(Rect position, string text) => Label(position, text, null);
 		public static void Label(Rect position, string text, GUIStyle style) => Record("label", position, text, style);
