@@ -196,14 +196,14 @@ private float touchMoveAngle;
 				if((!script.touchIn) && (!transform.animation.IsPlaying(ANI_WAIT)) && (!transform.animation.IsPlaying("enter")) && (!GloScript.initFlag)) {
 					audio.Stop();
 					audio.loop = true;
-					audio.clip = audioClips[1];
+					audio.clip = (AudioClip)audioClips[1];
 					audio.Play();
 					transform.animation.CrossFade(ANI_WAIT, 0.5f);
 				}
 				else if((script.touchIn) && (!transform.animation.IsPlaying(ANI_WALK))) {
 					state = animation[ANI_WALK];
 					audio.loop = true;
-					audio.clip = audioClips[2];
+					audio.clip = (AudioClip)audioClips[2];
 					audio.Play();
 					transform.animation.CrossFade(ANI_WALK, 0.5f);
 					effectCount = 0;

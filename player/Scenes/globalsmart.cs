@@ -31,6 +31,22 @@ public static partial class Scenes
 			creature.AddComponent<AudioSource>();
 			creature.AddComponent<Renderer>().enabled = false;
 			creature.AddComponent<Collider>().enabled = false;
+			// WalkScriptN (where the game has one) and its two footstep effects under the creature.
+			if (Type.GetType("WalkScript" + n + ", Game") is Type walk)
+			{
+				var walker = creature.AddComponent(walk);
+				walk.GetField("ContentID").SetValue(walker, n);
+				walk.GetField("audio_path").SetValue(walker, "Sound/Creature");
+				var feet = new GameObject[2];
+				for (int i = 0; i < 2; i++)
+				{
+					feet[i] = new GameObject("creature" + n + "foot" + (i + 1));
+					feet[i].transform.parent = creature.transform;
+					feet[i].AddComponent<Animation>();
+					feet[i].AddComponent<Renderer>().enabled = false;
+				}
+				walk.GetField("footEffect").SetValue(walker, feet);
+			}
 		}
 
 		var guiBase = new GameObject("GUI_base") { tag = "GUI_base" };
