@@ -16,7 +16,7 @@ public class ARSceneTests
 		Assert.StartsWith("sound creature5 0_enter\nanim creature5 enter", Of(output, "creature5"));
 		Assert.Contains("  renderers off\n  animation -", output);
 		Assert.Contains("  creature5: active position (0.00, 0.00, 0.00)", output);
-		Assert.Contains("  renderers on\n  animation enter\n  sound 0_enter", output);
+		Assert.Contains("  renderers on off off\n  animation enter\n  sound 0_enter", output);
 		Assert.Contains("label (590, 500, 410, 90) Images/GUI/Bt_bg", output);
 		Assert.Contains("button (550, 500, 40, 90) Images/GUI/show_btn", output);
 		output = p.Run("wait 2", "show creature5");
@@ -25,7 +25,7 @@ public class ARSceneTests
 
 		output = p.Run("lose 5", "show creature5", "show Scan");
 		Assert.Contains("anim Scan ani01", output);
-		Assert.Contains("  renderers off\n  animation -\n  sound -", output);
+		Assert.Contains("  renderers off off off\n  animation -\n  sound -", output);
 		Assert.Contains("  renderers on\n  animation ani01", output);
 		Assert.StartsWith("sound creature5 0_enter\nanim creature5 enter", Of(p.Run("track 5"), "creature5"));
 	}
