@@ -61,8 +61,9 @@ public static partial class Scenes
 
 		var scan = new GameObject("Scan") { tag = "Scan" };
 		scan.AddComponent<Animation>().AddClip("ani01");
-		new GameObject("ScanFrame").transform.parent = scan.transform;
-		scan.transform.Find("ScanFrame").gameObject.AddComponent<Renderer>();
+		var frame = new GameObject("ScanFrame");
+		frame.transform.parent = scan.transform;
+		frame.AddComponent<Renderer>();
 
 		Pose(new GameObject("ScreenMode") { tag = "ScreenMode" }, new Vector3(0, 0, -500), Vector3.zero);
 		Pose(new GameObject("ScreenMode_Light") { tag = "ScreenMode_Light" }, new Vector3(0, 0, -400), Vector3.zero);

@@ -7,9 +7,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum PlayMode { StopSameLayer = 0 }
 
 	public class AnimationState
 	{
@@ -79,8 +79,8 @@ namespace UnityEngine
 				s.time += dt * s.speed;
 				var mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
 				if (s.time < s.length - 1e-4f) continue;
-				if (mode == WrapMode.Loop || mode == WrapMode.PingPong) s.time %= s.length;
-				else if (mode != WrapMode.ClampForever) s.enabled = false;
+				if (mode == WrapMode.Loop) s.time %= s.length;
+				else s.enabled = false;
 			}
 			if (!isPlaying && queued.Count > 0)
 			{

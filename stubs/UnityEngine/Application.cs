@@ -52,7 +52,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) => Engine.Print("url " + url);
 	}
 
-	public enum SystemLanguage { English, Korean, Spanish, French, German, Italian, Japanese, Portuguese, Russian, Swedish, Chinese, Arabic }
+	public enum SystemLanguage { English, Korean }
 
 	public static class Screen
 	{

@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelfFlag = true;
 		public readonly Transform transform;
 
 		public GameObject(string name = "GameObject")
@@ -38,10 +37,7 @@ namespace UnityEngine
 			Engine.Objects.Add(this);
 		}
 
-		public bool activeSelf => activeSelfFlag;
-		public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
-		public void SetActive(bool value) => activeSelfFlag = value;
+		public bool activeInHierarchy => !destroyed;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -134,7 +130,7 @@ namespace UnityEngine
 		public static void print(object message) => Debug.Log(message);
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -151,16 +147,6 @@ namespace UnityEngine
 				parentTransform = value;
 				value?.children.Add(this);
 			}
-		}
-
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-
-		public Transform Find(string name)
-		{
-			foreach (var child in children) if (child.gameObject.name == name) return child;
-			return null;
 		}
 
 		public Quaternion rotation
@@ -199,17 +185,6 @@ namespace UnityEngine
 			else rotation = turn * rotation;
 		}
 
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			var turn = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRotation = localRotation * turn;
-			else rotation = turn * rotation;
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-			position += relativeTo == Space.Self ? rotation * translation : translation;
 	}
 
 	public enum Space { World, Self }

@@ -17,9 +17,6 @@ namespace Vuforia
 		readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
 		Status status = Status.NOT_FOUND;
 
-		public string TrackableName => name;
-		public Status CurrentStatus => status;
-
 		public void RegisterTrackableEventHandler(ITrackableEventHandler handler) => handlers.Add(handler);
 
 		public void OnTrackerUpdate(Status newStatus)
