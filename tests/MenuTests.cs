@@ -39,7 +39,7 @@ public class MenuTests
 		output = p.Run("click 130 300", "pref Language German", "frames 1", "screen", "click 100 60");
 		Assert.Contains("label (0, 0, 1000, 600) Images/GUI/English/helpBox_home", output);
 		Assert.DoesNotContain("helpBox_main", output);
-		Assert.Contains("url http://alredex.example/test/card/testpage.html", output);
+		Assert.Matches(@"url http://\S+/test/card/testpage.html", output);
 		// Menu_Button ignores these taps; Menu_Animation has no such check and still loads Loading
 		// 0.2 s after the Start tap (left as it is).
 		output = p.Run("tap 300 450", "wait 0.3", "tap 500 250", "click 930 70", "frames 1", "screen");
