@@ -17,9 +17,7 @@ public static partial class Scenes
 			if (type == null) continue;
 			var creature = new GameObject("creature" + n);
 			creature.transform.parent = root.transform;
-			var script = creature.AddComponent(type);
-			type.GetField("ContentID").SetValue(script, n);
-			type.GetField("audio_path").SetValue(script, "Sound/Creature");
+			AddCreatureScript(creature, type, n);
 			var animation = creature.AddComponent<Animation>();
 			animation.AddClip("wait");
 			if (n == 40) animation.AddClip("roar");

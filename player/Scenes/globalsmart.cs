@@ -22,9 +22,7 @@ public static partial class Scenes
 
 			var creature = creatures[n] = new GameObject("creature" + n) { tag = "Target1" };
 			creature.transform.parent = card.transform;
-			var script = creature.AddComponent(Type.GetType("GlobalScript_" + n + ", Game"));
-			script.GetType().GetField("ContentID").SetValue(script, n);
-			script.GetType().GetField("audio_path").SetValue(script, "Sound/Creature");
+			AddCreatureScript(creature, Type.GetType("GlobalScript_" + n + ", Game"), n);
 			creature.AddComponent<ContentIDScript>().ContentID = n;
 			var animation = creature.AddComponent<Animation>();
 			foreach (var clip in new[] { "enter", "wait", "walk", "roar", "eat", "size" }) animation.AddClip(clip);
@@ -34,9 +32,7 @@ public static partial class Scenes
 			// WalkScriptN (where the game has one) and its two footstep effects under the creature.
 			if (Type.GetType("WalkScript" + n + ", Game") is Type walk)
 			{
-				var walker = creature.AddComponent(walk);
-				walk.GetField("ContentID").SetValue(walker, n);
-				walk.GetField("audio_path").SetValue(walker, "Sound/Creature");
+				var walker = AddCreatureScript(creature, walk, n);
 				var feet = new GameObject[2];
 				for (int i = 0; i < 2; i++)
 				{
