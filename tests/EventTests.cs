@@ -30,6 +30,18 @@ public class EventTests
 		Assert.Single(Regex.Matches(output.Substring(output.IndexOf("  Creatures:")), " on\\b"));
 	}
 
+	[Fact]
+	public void TheEventScenesButtonPlaysTheClickAndGoesBackToTheARScene()
+	{
+		using var p = new TestPlayer();
+		p.Start().Run("scene globalsmart", "track 7", "wait 3", "click 845 545", "wait 3");
+		Assert.Contains("  button (900, 500, 90, 90) Images/GUI/EventA\n", p.Run("screen"));
+		Assert.Empty(p.Run("click 850 450", "frames 3"));
+		var output = p.Run("click 945 545", "wait 4");
+		Assert.Contains("sound GUI_base click\nscene eventTOsmart\n", output);
+		Assert.Contains("scene globalsmart\n", output);
+	}
+
 	[Theory]
 	[InlineData("drag 500 300 600 300", "drag 500 300 500 250")]
 	[InlineData("drag 500 300 500 250", "drag 500 300 600 300")]

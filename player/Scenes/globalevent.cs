@@ -1,7 +1,7 @@
 // Scene globalevent, the event scene: the creatures' root (background sound, TouchInteractionScript)
-// holding a creature for each GlobalScript_1_N (the one saved as TargetNum shows), GUI_base with
-// EventbuttonScript, and the guide, whose event_wait clip plays automatically from the start; the hint
-// boxes show while it plays.
+// holding a creature for each GlobalScript_1_N (the one saved as TargetNum shows), GUI_base with the
+// click sound and EventbuttonScript (its button goes back through eventTOsmart), and the guide, whose
+// event_wait clip plays automatically from the start; the hint boxes show while it plays.
 using System;
 using UnityEngine;
 
@@ -26,7 +26,9 @@ public static partial class Scenes
 			creature.AddComponent<Collider>();
 		}
 
-		new GameObject("GUI_base") { tag = "GUI_base" }.AddComponent<EventbuttonScript>();
+		var guiBase = new GameObject("GUI_base") { tag = "GUI_base" };
+		guiBase.AddComponent<AudioSource>().clip = Sound("Sound/click");
+		guiBase.AddComponent<EventbuttonScript>();
 		var guide = new GameObject("Guide");
 		guide.AddComponent<Animation>().AddClip("event_wait");
 		guide.animation.Play("event_wait");
