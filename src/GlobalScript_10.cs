@@ -270,10 +270,10 @@ public class GlobalScript_10 : MonoBehaviour
 		
 		else
 		{
-			// When the marker is lost, everything is stopped and PlayIndex returns to wait, but
-			// PlayStart is kept, so wait does not restart the enter sequence on its own when the
-			// marker returns.
+			// When the marker is lost, everything is stopped and PlayIndex returns to wait with
+			// PlayStart cleared, so wait restarts the enter sequence when the marker returns.
 			PlayIndex = 0;
+			PlayStart = false;
 			bFoundMarker = false;
 
 			transform.animation.Stop();

@@ -249,6 +249,7 @@ public class GlobalScript_17 : MonoBehaviour
             // Marker lost: stop creature and background sound and clear sound_onClick so the loop
             // restarts when the marker returns.
             PlayIndex = 0;
+            PlayStart = false;
             bFoundMarker = false;
 
             transform.animation.Stop();

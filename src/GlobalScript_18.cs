@@ -225,6 +225,7 @@ public class GlobalScript_18 : MonoBehaviour
             // Marker lost: stop all sound and animation and allow the background loop to restart
             // on return.
             PlayIndex = 0;
+            PlayStart = false;
             bFoundMarker = false;
 
             transform.animation.Stop();

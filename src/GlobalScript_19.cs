@@ -223,6 +223,7 @@ public class GlobalScript_19 : MonoBehaviour
         {
             // Marker lost: stop sounds and animation; the background loop restarts on return.
             PlayIndex = 0;
+            PlayStart = false;
             bFoundMarker = false;
 
             transform.animation.Stop();

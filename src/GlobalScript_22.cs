@@ -238,6 +238,7 @@ public class GlobalScript_22 : MonoBehaviour {
 		{
 			//init
 			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+			PlayStart = false;
 			bFoundMarker = false;
 			transform.animation.Stop();
 			transform.audio.Stop();

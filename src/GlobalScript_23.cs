@@ -229,6 +229,7 @@ public class GlobalScript_23 : MonoBehaviour {
 		{
 			//init
 			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+			PlayStart = false;
 			bFoundMarker = false;
 			transform.animation.Stop();
 			transform.audio.Stop();

@@ -228,6 +228,7 @@ public class GlobalScript_24 : MonoBehaviour {
 		{
 			//init
 			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+			PlayStart = false;
 			bFoundMarker = false;
 			transform.animation.Stop();
 			transform.audio.Stop();

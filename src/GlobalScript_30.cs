@@ -242,9 +242,10 @@ public class GlobalScript_30 : MonoBehaviour {
         }
         else
         {
-            // Marker gone: the next sighting returns to wait with PlayStart still as it was, so
-            // the entrance is not replayed unless bStart is cleared elsewhere.
+            // Marker gone: the next sighting returns to wait with PlayStart cleared, so the
+            // entrance and the idle start again.
             PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+            PlayStart = false;
             bFoundMarker = false;
             transform.animation.Stop();
             transform.audio.Stop();

@@ -96,7 +96,7 @@ public class GlobalScript_31 : MonoBehaviour {
 
         checkMarkerScript = GameObject.FindGameObjectWithTag("TrackerCheck").GetComponent<CheckMarkerScript>();
 
-        if (checkMarkerScript.IsShowing() && !checkMarkerScript.bStart[ContentID - 1]) 
+        if (checkMarkerScript.IsShowing() && checkMarkerScript.GetFoundContentID(ContentID) && !checkMarkerScript.bStart[ContentID - 1]) 
         { 
             bScript.walk = true;
             transform.animation.Play(ANI_ENTER);

@@ -93,7 +93,7 @@ public class GlobalScript_32 : MonoBehaviour {
 
         // ContentID must be 1 or more so that ContentID - 1 indexes bStart; the entrance plays
         // once per ContentID.
-        if (checkMarkerScript.IsShowing() && !checkMarkerScript.bStart[ContentID - 1]) 
+        if (checkMarkerScript.IsShowing() && checkMarkerScript.GetFoundContentID(ContentID) && !checkMarkerScript.bStart[ContentID - 1]) 
         { 
             bScript.walk = true;
             transform.animation.Play(ANI_ENTER);

@@ -84,7 +84,7 @@ public class GlobalScript_33 : MonoBehaviour {
 		
 		// bStart is indexed by ContentID-1, so ContentID must be 1 or more and within the array;
 		// each content runs this first-time entrance only once.
-		if(checkMarkerScript.IsShowing()  && !checkMarkerScript.bStart[ContentID-1])
+		if(checkMarkerScript.IsShowing()  && checkMarkerScript.GetFoundContentID(ContentID) && !checkMarkerScript.bStart[ContentID-1])
 		{
 			basebuttonScript.walk = true;
 			transform.animation.Play(ANI_ENTER);

@@ -87,7 +87,7 @@ public class GlobalScript_34 : MonoBehaviour {
 
 		// bStart is indexed by ContentID-1, so ContentID must be 1 or more; the first sighting of
 		// each content plays the entrance once.
-		if(checkMarkerScript.IsShowing()  && !checkMarkerScript.bStart[ContentID-1])
+		if(checkMarkerScript.IsShowing()  && checkMarkerScript.GetFoundContentID(ContentID) && !checkMarkerScript.bStart[ContentID-1])
 		{
 			basebuttonScript.walk = true;
 			transform.animation.Play(ANI_ENTER);

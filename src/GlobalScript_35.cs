@@ -185,8 +185,9 @@ public class GlobalScript_35 : MonoBehaviour {
 		}
 		else
 		{
- 			// 0 is PLAY_INDEX_WAIT in this enum; PlayStart stays as it was.
+ 			// 0 is PLAY_INDEX_WAIT in this enum; PlayStart is cleared so wait starts again.
  			PlayIndex=0;
+			PlayStart = false;
 			bFoundMarker =false;
 			transform.animation.Stop();
  	 	 	transform.audio.Stop();

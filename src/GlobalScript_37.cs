@@ -91,7 +91,7 @@ public class GlobalScript_37 : MonoBehaviour {
         checkMarkerScript = GameObject.FindGameObjectWithTag("TrackerCheck").GetComponent<CheckMarkerScript>();
 
         //초기 음원 실행 및 이벤트 실행시 1번만 실행
-        if (checkMarkerScript.IsShowing() && !checkMarkerScript.bStart[ContentID - 1])
+        if (checkMarkerScript.IsShowing() && checkMarkerScript.GetFoundContentID(ContentID) && !checkMarkerScript.bStart[ContentID - 1])
         {
             // ContentID is 1-based. A ContentID of 0 indexes bStart at -1 and throws.
             buttonScript.walk = true; // 입장 상태인경우, 태그체크버튼 걷기

@@ -64,8 +64,8 @@ public class GlobalScript_38 : MonoBehaviour {
 	private void SetAnimationPlayMode()
 	{
         transform.animation[ANI_ENTER].wrapMode = WrapMode.Once;
-        // Idle plays once, not looped. The WAIT start block queues it after the entrance.
-        transform.animation[ANI_WAIT].wrapMode = WrapMode.Once;
+        // Idle loops. The WAIT start block queues it after the entrance.
+        transform.animation[ANI_WAIT].wrapMode = WrapMode.Loop;
         transform.animation[ANI_WALK].wrapMode = WrapMode.Loop;
         transform.animation[ANI_ROAR].wrapMode = WrapMode.Once;
         transform.animation.Stop();
@@ -189,9 +189,9 @@ public class GlobalScript_38 : MonoBehaviour {
 		else // 마커를 찾지못했을때
 		{
             bFoundMarker = false;
-            // PlayStart is left as is, so on the next sighting the WAIT start block runs only if
-            // it was false.
+            // PlayStart is cleared, so on the next sighting the WAIT start block runs again.
             PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+            PlayStart = false;
 			transform.animation.Stop();
             transform.audio.Stop();
             transform.parent.audio.Stop();

@@ -197,6 +197,7 @@ public class GlobalScript_43 : MonoBehaviour
 		{
 			// 沒有抓到Marker時，將模型設為待機而不是執行動作
 			PlayIndex = (int)PlayIndexPart.PLAY_INDEX_WAIT;
+			PlayStart = false;
 			bFoundMarker = false;
 			transform.animation.Stop();
 			transform.audio.Stop ();
