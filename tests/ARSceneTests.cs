@@ -31,6 +31,44 @@ public class ARSceneTests
 	}
 
 	[Theory]
+	[InlineData(1)]
+	[InlineData(10)]
+	[InlineData(17)]
+	[InlineData(18)]
+	[InlineData(19)]
+	[InlineData(22)]
+	[InlineData(23)]
+	[InlineData(24)]
+	[InlineData(30)]
+	[InlineData(35)]
+	[InlineData(38)]
+	[InlineData(41)]
+	[InlineData(42)]
+	[InlineData(43)]
+	public void ACreatureLeftMidActionStartsOverWhenItsCardIsShownAgain(int card)
+	{
+		using var p = new TestPlayer();
+		p.Start().Run("scene globalsmart", "track " + card, "wait 3", "click 745 545", "wait 0.5",
+			"track 50", "lose " + card, "wait 1", "track " + card, "lose 50");
+		var output = p.Run("wait 4", "show creature" + card);
+		Assert.Contains("  animation wait\n  sound 1_wait (loop)", output);
+	}
+
+	[Theory]
+	[InlineData(31)]
+	[InlineData(32)]
+	[InlineData(33)]
+	[InlineData(34)]
+	[InlineData(36)]
+	[InlineData(37)]
+	public void ACreatureFirstShownAsAnotherCardIsLostMakesItsEntrance(int card)
+	{
+		using var p = new TestPlayer();
+		p.Start().Run("scene globalsmart", "track 1", "wait 3", "track " + card);
+		Assert.StartsWith("anim creature" + card + " enter", Of(p.Run("lose 1", "frames 2"), "creature" + card));
+	}
+
+	[Theory]
 	[InlineData(5, "EatA", "RoarA")]
 	[InlineData(25, "EatA", "sizeA")]
 	[InlineData(35, null, "RoarA")]
