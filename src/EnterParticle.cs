@@ -34,7 +34,7 @@ public class EnterParticle : MonoBehaviour {
 	void Update ()
 	{
 		// The last match wins; if nothing matches, Target keeps its previous value, or stays null
-		// on the first frame.
+		// on the first frame, and then nothing plays.
 		for(int i=0; i<Targets.Length; i++)
 		{
 			script_ContentId  = Targets[i].GetComponentInChildren<ContentIDScript>();
@@ -43,7 +43,7 @@ public class EnterParticle : MonoBehaviour {
 				Target = Targets[i];
 			}
 		}
-		if(script_Help.GetTrackerState() && Target.transform.animation.IsPlaying("enter"))
+		if(script_Help.GetTrackerState() && Target != null && Target.transform.animation.IsPlaying("enter"))
 		{
 			RenderControl(true);
 		}

@@ -216,12 +216,12 @@ public class Help_ExitScript : MonoBehaviour {
 		}
 		
 	// Target can still be unset here when only the marker checker reports showing and no target
-	// has matched yet.
+	// has matched yet; the replay button is greyed then.
 	if(GetTrackerState() || checkMarkerScript.IsShowing())
 	{
 		// While the "enter" clip plays, the replay button is drawn with the greyed style and
 		// clicks do nothing.
-		if(!Target.transform.animation.IsPlaying("enter"))
+		if(Target != null && !Target.transform.animation.IsPlaying("enter"))
 		{
 			// Both flags are set so that separate readers can each consume one.
 			if (!help_onclick && GUI.Button (ReplayRect, string.Empty, ReplayStyle))

@@ -161,6 +161,7 @@ public class ARSceneTests
 	{
 		using var p = new TestPlayer();
 		var output = p.Start().Run("scene globalsmart", "frames 2", "track 5", "frames 2", "show EnterParticle");
+		Assert.DoesNotContain("exception", output);
 		Assert.Contains("particles Particles1", output);
 		Assert.Contains("particles Particles2", output);
 		Assert.Contains("sound EnterParticle particle", output);
