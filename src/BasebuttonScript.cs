@@ -379,7 +379,7 @@ public class BasebuttonScript : MonoBehaviour
 					this.roar = false;
 					this.onclick = true;
 				}
-				if (GUI.Button (this.PhotoSaveRect, string.Empty, this.PhotoSaveStyle)) {
+				if (GUI.Button (this.PhotoSaveRect, string.Empty, this.PhotoSaveStyle) && this.photoState == 0) {
 					base.transform.audio.clip = this.clickSound;
 					base.transform.audio.Play ();
 					// Saving writes the PNG and registers it with the gallery. photosave_Onclick
@@ -388,7 +388,7 @@ public class BasebuttonScript : MonoBehaviour
 					base.StartCoroutine (this.MediaScanner ());
 					this.photosave_Onclick = true;
 				}
-				if (GUI.Button (this.PhotoShareRect, string.Empty, this.PhotoShareStyle)) {
+				if (GUI.Button (this.PhotoShareRect, string.Empty, this.PhotoShareStyle) && this.photoState == 0) {
 					base.transform.audio.clip = this.clickSound;
 					base.transform.audio.Play ();
 					// The file is written before sharing because the share intent only passes the
@@ -599,8 +599,7 @@ public class BasebuttonScript : MonoBehaviour
 	/// <summary>
 	/// Takes a screenshot of the scene without the on-screen buttons. Starts 0.5 s after the camera
 	/// button, so the shutter press and its sound are over before the shot. Sets photoState back to
-	/// 0 and fills photoByte only at the end, so Save or Share pressed before then has no bytes to
-	/// write.
+	/// 0 and fills photoByte only at the end; Save and Share do nothing before then.
 	/// </summary>
 	private IEnumerator CapturePhoto ()
 	{

@@ -72,6 +72,16 @@ public class PhotoTests
 	}
 
 	[Fact]
+	public void SaveAndShareDoNothingWhileTheShotIsBeingTaken()
+	{
+		using var p = new TestPlayer();
+		var output = p.Start().Run("scene globalsmart", "track 1", "frames 10", "click 945 545", "frames 2", "click 360 480", "click 630 480", "screen");
+		Assert.DoesNotContain("exception", output);
+		Assert.DoesNotContain("android", output);
+		Assert.Contains("capture_ing", output);
+	}
+
+	[Fact]
 	public void ShareWritesTheShotAndStartsTheShareIntentWithItsUri()
 	{
 		using var p = Shot();
