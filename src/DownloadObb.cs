@@ -292,7 +292,12 @@ public class DownloadObb : MonoBehaviour {
 	/// <param name="outputPath"></param>
 	private void Save (UnityEngine.WWW www, string outputPath)
 	{
-		// Overwrites any existing copy on every run.
+		// Overwrites any existing copy on every run; a file that could not be read is not written.
+		if (www.error != null)
+		{
+			Debug.Log("Failure!! - " + www.error);
+			return;
+		}
 		File.WriteAllBytes(outputPath, www.bytes);
 		if (File.Exists(outputPath))
 		{
