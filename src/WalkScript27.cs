@@ -111,7 +111,7 @@ public class WalkScript27 : MonoBehaviour {
 					}
 					else if(moveAngle-script.MoveAngle>180){
 						moveAngle+=rotation_speed;
-						if(moveAngle>0){
+						if(moveAngle>360){
 							moveAngle-=360;
 						}
 					}

@@ -121,7 +121,7 @@ public class WalkScript35 : MonoBehaviour
 				    else if(moveAngle-script.MoveAngle>180)
 				    {
 					    moveAngle+=rotation_speed;
-					    if(moveAngle>0) moveAngle-=360;
+					    if(moveAngle>360) moveAngle-=360;
 				    }
 			    }
 			    // Maps the heading to a yaw in 0..360. A heading of 0 gives 270, and 300 gives -30

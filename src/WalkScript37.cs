@@ -124,7 +124,7 @@ public class WalkScript37 : MonoBehaviour {
 						}
 					} else if ((moveAngle-script.MoveAngle)>180f){
 						moveAngle += rotation_speed;
-						if(moveAngle>0){
+						if(moveAngle>360){
 							moveAngle -= 360f;
 						}
 					}

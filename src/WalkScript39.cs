@@ -123,7 +123,7 @@ public class WalkScript39 : MonoBehaviour {
 						}
 					} else if ((moveAngle-script.MoveAngle)>180f){
 						moveAngle += rotation_speed;
-						if(moveAngle>0){
+						if(moveAngle>360){
 							moveAngle -= 360f;
 						}
 					}

@@ -125,7 +125,7 @@ public class WalkScript4 : MonoBehaviour {
 						}
 					} else if ((moveAngle-script.MoveAngle)>180f){
 						moveAngle += rotation_speed;
-						if(moveAngle>0){
+						if(moveAngle>360){
 							moveAngle -= 360f;
 						}
 					}

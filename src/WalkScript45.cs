@@ -105,7 +105,7 @@ public class WalkScript45 : MonoBehaviour {
 						}
 					}else if(moveAngle-script.MoveAngle>180.0f){
 						moveAngle+=rotation_speed;
-						if(moveAngle>0.0f){
+						if(moveAngle>360.0f){
 							moveAngle-=360.0f;
 						}
 					}

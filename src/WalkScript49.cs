@@ -138,7 +138,7 @@ private float touchMoveAngle;
 					}
 					else if ( (moveAngle - script.MoveAngle) > 180) {
 						moveAngle += rotation_speed;
-						if(moveAngle > 0) {
+						if(moveAngle > 360) {
 							moveAngle -= 360;		
 						}
 					}	
